@@ -59,3 +59,11 @@ public class GameAd {
 	public Texture2D textureAdSmall;
 	public Texture2D textureAdFull;
 }
+
+/// <summary>
+/// Cross-promotion switches; until a config is set, Google Plus is off and interstitials are on.
+/// </summary>
+public class CrossAdsConfig {
+	public bool googlePlus = false;
+	public bool interShow = true;
+}
