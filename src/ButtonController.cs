@@ -67,10 +67,11 @@ public class ButtonController : MonoBehaviour
 		// ignored.
 		if (methodName == Method.Pause && Input.GetKeyUp (KeyCode.Escape) && Time.timeScale != 0)
 			Pause ();
-		// A stored value of 0 (also the default) means off, and gob then shows the off marker.
-		if (methodName == Method.Sound && PlayerPrefs.GetInt ("Sound", 0) == 0)
+		// A stored value of 0 (also the default) means on, as in SoundFollow; otherwise gob shows the
+		// off marker.
+		if (methodName == Method.Sound && PlayerPrefs.GetInt ("Sound", 0) != 0)
 			gob.SetActive (true);
-		if (methodName == Method.Music && PlayerPrefs.GetInt ("Music", 0) == 0)
+		if (methodName == Method.Music && PlayerPrefs.GetInt ("Music", 0) != 0)
 			gob.SetActive (true);
 
 	}
@@ -204,6 +205,11 @@ public class ButtonController : MonoBehaviour
 		SceneManager.LoadScene ("Home");
 	}
 
+	public void Play ()
+	{
+		ChoseLevel ();
+	}
+
 	public void HomeNotAds ()
 	{
 
@@ -282,13 +288,13 @@ public class ButtonController : MonoBehaviour
 
 	public void Sound ()
 	{
-		// Toggle between 0 and 1; gob is the off marker and is hidden when the value becomes 1.
+		// Toggle between 0 and 1; gob is the off marker and is shown when the value becomes 1.
 		if (PlayerPrefs.GetInt ("Sound", 0) == 0) {
 			PlayerPrefs.SetInt ("Sound", 1);
-			gob.SetActive (false);
+			gob.SetActive (true);
 		} else {
 			PlayerPrefs.SetInt ("Sound", 0);
-			gob.SetActive (true);
+			gob.SetActive (false);
 		}
 	}
 
@@ -296,10 +302,10 @@ public class ButtonController : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt ("Music", 0) == 0) {
 			PlayerPrefs.SetInt ("Music", 1);
-			gob.SetActive (false);
+			gob.SetActive (true);
 		} else {
 			PlayerPrefs.SetInt ("Music", 0);
-			gob.SetActive (true);
+			gob.SetActive (false);
 		}
 	}
 

@@ -35,7 +35,7 @@ public class DialogConfirm : Singleton<DialogConfirm>
 	/// Slides in to y 0. Hide snaps back to the position recorded in Start, so Show must not run
 	/// before Start.
 	/// </summary>
-	public void Show (string content, System.Action OnYesAction)
+	public void Show (string content, System.Action OnYesAction = null)
 	{
 		transform.DOMoveY (0, 0.3f).SetEase (Ease.OutQuad);
 		YesAction = OnYesAction;

@@ -89,10 +89,10 @@ public class GPSManager : SingletonGame<GPSManager> {
 	}
 
 	public void PutHighestScore() {
-		// Sums the keys HighScore1 to HighScore16, with missing keys counting as 0. For example,
+		// Sums the keys HighScore1 to HighScore36, with missing keys counting as 0. For example,
 		// HighScore1 = 500 and HighScore2 = 300 with no others sends 800.
 		int score = 0;
-		for(int i = 1; i <= 16; i++) {
+		for(int i = 1; i <= 36; i++) {
 			score += PlayerPrefs.GetInt("HighScore" + i, 0);
 		}
 		PutScore(score, LeaderBoards[1]);

@@ -44,8 +44,8 @@ public class GameManager : Singleton<GameManager> {
 
 	void Update () {
 		if(state == State.StartGame) {
-			// sec grows by 1 per frame rather than by time, so StartGame lasts two frames.
-			sec += 1;
+			// StartGame lasts two seconds.
+			sec += Time.deltaTime;
 			if(sec >= 2.0f) {
 				state = State.Playing;
 				sec = 0;

@@ -54,10 +54,10 @@ public class Stone : MonoBehaviour
     {
         if ( dropBonus )
         {
-            // Roll is 0 to 99; the bonus is kept when roll is at most percentBonus, e.g. 16 keeps
-            // it on 17 rolls.
+            // Roll is 0 to 99; the bonus is kept when roll is below percentBonus, e.g. 16 keeps
+            // it on 16 rolls.
             int _random = Random.Range(0, 100);
-            if ( _random > percentBonus )
+            if ( _random >= percentBonus )
                 dropBonus = false;
         }
 
@@ -73,8 +73,8 @@ public class Stone : MonoBehaviour
     {
         this.hp = hp;
         this.speed = speed;
-        // Reset to true so Init rolls again with this wave's percentage.
-        dropBonus = true;
+        // Init rolls again with this wave's percentage when the rock drops at all.
+        dropBonus = isDrop;
         percentBonus = percentDrop;
         pointForDie = point;
 
