@@ -182,6 +182,7 @@ public static class Scenes
 
 		GameObject bonus = Host.Prefab ("Bonus", Obj ("Bonus", null, "bonus"));
 		bonus.AddComponent<SpriteRenderer> ();
+		bonus.AddComponent<Collider2D> ();
 		bonus.AddComponent<BonusController> ().sprites = Blank (5);
 
 		GameObject bullet = Host.Prefab ("Bullet", Obj ("Bullet", null, "bull"));
