@@ -56,6 +56,10 @@ public class LevelTests : GameTest
 		BulletController bullet = (BulletController)Object.FindObjectOfType (typeof (BulletController));
 		Assert.Equal (1, bullet.dmg);
 		Assert.Equal (10, bullet.GetComponent<Rigidbody2D> ().velocity.y);
+		Input.mouseHeld = true;
+		Input.mousePosition = new Vector3 (1, -2);
+		Host.Run (1);
+		Assert.Equal (new Vector3 (1, -2), GameObject.Find ("Player").transform.position);
 		GameManager.state = GameManager.State.Pause;
 		Host.Run (60);
 		Assert.False (bullet.gameObject.activeSelf);
