@@ -67,8 +67,7 @@ public class ButtonController : MonoBehaviour
 		// ignored.
 		if (methodName == Method.Pause && Input.GetKeyUp (KeyCode.Escape) && Time.timeScale != 0)
 			Pause ();
-		// A stored value of 0 (also the default) means on, as in SoundFollow; otherwise gob shows the
-		// off marker.
+		// A stored value of 0 (also the default) means on; otherwise gob shows the off marker.
 		if (methodName == Method.Sound && PlayerPrefs.GetInt ("Sound", 0) != 0)
 			gob.SetActive (true);
 		if (methodName == Method.Music && PlayerPrefs.GetInt ("Music", 0) != 0)

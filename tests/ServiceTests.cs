@@ -99,5 +99,6 @@ public class ServiceTests : GameTest
 		Assert.Equal (1, data.Count);
 		Assert.Equal ("1.5 100 True 30 20 4 2 3", string.Join (" ", new [] { "x", "percentDrop", "isDrop", "point", "type", "hp", "speed", "delayTime" }
 			.Select (k => data [0] [k].ToString ())));
+		Directory.Delete (Application.dataPath, true);
 	}
 }
