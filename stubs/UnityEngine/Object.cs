@@ -49,12 +49,6 @@ namespace UnityEngine
 			return base.GetHashCode ();
 		}
 
-		public static T Instantiate<T> (T original) where T : Object
-		{
-			Transform t = (original as GameObject).transform;
-			return Instantiate (original, t.position, t.rotation);
-		}
-
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			return Host.Clone (original as GameObject, position, rotation) as T;
@@ -182,11 +176,6 @@ namespace UnityEngine
 
 		public Transform transform {
 			get { return gameObject.transform; }
-		}
-
-		public string tag {
-			get { return gameObject.tag; }
-			set { gameObject.tag = value; }
 		}
 
 		public override string name {

@@ -29,13 +29,7 @@ namespace UnityEngine
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator * (float d, Vector3 a) { return a * d; }
 		public static Vector3 operator / (Vector3 a, float d) { return new Vector3 (a.x / d, a.y / d, a.z / d); }
-
-		public override string ToString ()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public struct Vector2
@@ -59,11 +53,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles;
 
 		public static Quaternion identity { get { return new Quaternion (); } }
-
-		public static Quaternion Euler (float x, float y, float z)
-		{
-			return new Quaternion { eulerAngles = new Vector3 (x, y, z) };
-		}
 
 		// Rotates about z only: enough for this 2D game.
 		public static Vector3 operator * (Quaternion q, Vector3 v)
