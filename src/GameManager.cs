@@ -118,6 +118,7 @@ public class GameManager : Singleton<GameManager> {
 		if(!checkD) {
 			UbhSingletonMonoBehavior<UbhTimer>.Instance.Pause();
 			Invoke("ShowLose", 2.0f);
+			checkD = true;
 		}
 	}
 	public enum State
