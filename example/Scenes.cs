@@ -141,6 +141,7 @@ public static class Scenes
 		win.obBonusScore = Roller ("WinBonus", win.gameObject, false);
 		win.obTotalScore = Roller ("WinTotal", win.gameObject, false);
 		win.obHighScore = Roller ("WinHighScore", win.gameObject, false);
+		win.obHighScore.GetComponent<RollNumber> ().isHighScore = true;
 		win.ui = Obj ("WinButtons", win.gameObject, "Untagged", false);
 		Button ("NextLevel", ButtonController.Method.NextLevel, null, win.ui);
 		win.score = score;

@@ -9,9 +9,18 @@ public class RollNumber : MonoBehaviour
 	public int begin;
 	public int end;
 	public float timeRoll = 1;
+	// Set on the win dialog's high-score display.
+	public bool isHighScore;
 	float time;
 	float sec;
 	bool rolling;
+
+	// The high-score display shows the level's saved high score when it appears.
+	void OnEnable ()
+	{
+		if (isHighScore)
+			Roll (0, PlayerPrefs.GetInt ("HighScore" + GameManager.levelScene, 0), 0);
+	}
 
 	// Update is called once per frame
 	void Update ()
@@ -42,7 +51,7 @@ public class RollNumber : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Rolls up to the high score saved for the current level.
+	/// Rolls from the shown high score up to the one saved for the current level.
 	/// </summary>
 	public void UpdateHighScore ()
 	{

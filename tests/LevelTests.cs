@@ -189,6 +189,7 @@ public class LevelTests : GameTest
 		Assert.False (ads.CheckVideo ());
 		Assert.False (Singleton<UbhTimer>.Instance.paused);
 		Host.Run (101);
+		Assert.Null (GameObject.Find ("DialogLose"));
 		ads.RequestVideo ();
 		Touch (ship, "Ebull");
 		Host.Run (102);
@@ -228,6 +229,7 @@ public class LevelTests : GameTest
 
 		PlayGamesPlatform.Instance.scores.Clear ();
 		Assert.Equal (1100, Win (1, 500));
+		Assert.Equal ("10200", Text ("WinHighScore"));
 		Assert.Equal (2, PlayerPrefs.GetInt ("Level"));
 		Assert.False (PlayGamesPlatform.Instance.scores.ContainsKey ("scores"));
 		PlayerPrefs.SetInt ("Level", 36);
