@@ -21,14 +21,15 @@ public class MoveWave : MonoBehaviour {
 
 	/// <summary>
 	/// The first leg goes to min over speed seconds. After that the object bounces between min and
-	/// max at twice that duration, up to 1000 loops.
+	/// max at twice that duration, up to 1000 loops. With both axes on, only the X leg starts the
+	/// next move.
 	/// </summary>
 	void Move() {
 		if (moveX) {
 			transform.DOLocalMoveX (min, speed).SetEase (Ease.Linear).OnComplete (StartMove);
 		}
 		if(moveY) {
-			transform.DOLocalMoveY (min, speed).SetEase (Ease.Linear).OnComplete (StartMove);
+			transform.DOLocalMoveY (min, speed).SetEase (Ease.Linear).OnComplete (moveX ? null : StartMove);
 		}
 	}
 

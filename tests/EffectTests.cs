@@ -3,6 +3,14 @@ using Xunit;
 
 public class EffectTests : GameTest
 {
+	// The tweens running on a transform, read from the tween stand-in's list.
+	static int Tweens (Transform target)
+	{
+		System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance;
+		var all = (System.Collections.Generic.List<DG.Tweening.Tween>)typeof (DG.Tweening.DOTween).GetField ("tweens", hidden).GetValue (null);
+		return all.FindAll (t => typeof (DG.Tweening.Tween).GetField ("target", hidden).GetValue (t) == (object)target).Count;
+	}
+
 	[Fact]
 	public void EnemiesJumpWhenHitAnimateAndBossesShowHp ()
 	{
@@ -47,7 +55,7 @@ public class EffectTests : GameTest
 		GameObject group = null, spent = null;
 		EBull shot = null;
 		EggController egg = null;
-		MoveWave wave = null;
+		MoveWave wave = null, both = null;
 		ChickenHair hair = null;
 		Host.Build (() => {
 			group = Scenes.Obj ("Group");
@@ -67,6 +75,9 @@ public class EffectTests : GameTest
 			wave.max = 1;
 			wave.speed = 1;
 			wave.moveX = true;
+			both = Scenes.Add<MoveWave> ("Both");
+			both.speed = 1;
+			both.moveX = both.moveY = true;
 			hair = Scenes.Add<ChickenHair> ("Hair");
 		});
 		Host.Run (1);
@@ -86,5 +97,6 @@ public class EffectTests : GameTest
 		Assert.NotEqual (start, hair.transform.position);
 		Host.Run (50);
 		Assert.Equal (1, wave.transform.localPosition.x, 1);
+		Assert.Equal (2, Tweens (both.transform));
 	}
 }
