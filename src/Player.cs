@@ -52,8 +52,8 @@ public class Player : Singleton<Player>
 		transform.localPosition = savePosition;
 		pControll.SetDefaut();
 		fade = true;
-		Fade();
 		fadeTime = 2.0f;
+		Fade();
 		// isDie is cleared after 2 s, and hits are ignored until then.
 		Invoke ("ReCheck", 2.0f);
 	}
@@ -67,8 +67,8 @@ public class Player : Singleton<Player>
 	/// </summary>
 	public void EndLife() {
 		GetComponent<Collider2D>().enabled = false;
-		Fade();
 		fadeTime = 2.0f;
+		Fade();
 		fade = true;
 		Invoke ("EndLife2", 2.0f);
 	}
