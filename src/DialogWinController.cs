@@ -23,10 +23,12 @@ public class DialogWinController : MonoBehaviour
 
 	void OnEnable ()
 	{
-		// The bonus drops by 15 points per time unit, e.g. 100 units gives 10000 - 1500 = 8500. A
-		// bonus of 0 is left as it is.
+		// The bonus drops by 15 points per time unit, e.g. 100 units gives 10000 - 1500 = 8500, and
+		// stops at 0. A bonus of 0 is left as it is.
 		if (bonusScore != 0)
 			bonusScore -= time.timebonus * pointPerTime;
+		if (bonusScore < 0)
+			bonusScore = 0;
 		totalScore = score.score + bonusScore;
 		obScore.GetComponent<RollNumber> ().end = score.score;
 		obScore.GetComponent<RollNumber> ().SetRoll ();
