@@ -27,7 +27,9 @@ public class EggController : MonoBehaviour
 		if (c.gameObject.tag == "bull") {
 			BulletController blt = c.gameObject.GetComponent<BulletController> ();
 			hp -= blt.dmg;
-			if (hp <= 0) {
+			// Only the hit that takes hp to 0 kills; later hits before Destroy takes effect award
+			// nothing.
+			if (hp <= 0 && hp + blt.dmg > 0) {
 				GameObject.FindGameObjectWithTag ("Score").GetComponent<Score> ().AddPoint (point);
 				Instantiate (chicken, transform.position, Quaternion.identity);
 				Destroy (gameObject);

@@ -66,7 +66,9 @@ public class Enemy : MonoBehaviour
 			// checkTake keeps hit-jumps from stacking until EndTake runs.
 			if (!checkTake)
 				TakeDmg ();
-			if (hp <= 0) {
+			// Only the hit that takes hp to 0 kills; later hits before Destroy takes effect award
+			// nothing.
+			if (hp <= 0 && hp + blt.dmg > 0) {
 				GameObject.FindGameObjectWithTag ("Score").GetComponent<Score> ().AddPoint (pointForDie);
 				spaceShip.Explosion ();
 				GameObject.Find ("ChickenKill").GetComponent<SoundFollow> ().PlaySound ();

@@ -119,7 +119,9 @@ public class Stone : MonoBehaviour
                 TakeDmg();
             }
 
-            if ( hp <= 0 )
+            // Only the hit that takes hp to 0 kills; later hits before Destroy takes effect award
+            // nothing.
+            if ( hp <= 0 && hp + _bullet.dmg > 0 )
             {
                 GameObject.FindGameObjectWithTag("Score").GetComponent<Score>().AddPoint(pointForDie);
 

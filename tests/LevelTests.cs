@@ -81,6 +81,7 @@ public class LevelTests : GameTest
 		egg.chicken = Scenes.Obj ("Chicken");
 		Stone chicken = Scenes.Add<Stone> ("ChickenRock");
 		chicken.chicken = true;
+		chicken.hp = 1;
 		chicken.pointForDie = 5;
 		Scenes.Obj ("Comb", chicken.gameObject);
 		Scenes.Obj ("Feet", chicken.gameObject);
