@@ -125,9 +125,7 @@ public class ButtonController : MonoBehaviour
 			sprite.color = cl;
 		} else 
 		  if (Singleton<GoldInapp>.Instance.CheckGold (goldLife)) {
-			// This literal must stay equal to goldLife, or buying and refunding will move
-			// different amounts.
-			Singleton<GoldInapp>.Instance.UpdateGold (-8000);
+			Singleton<GoldInapp>.Instance.UpdateGold (-goldLife);
 			ItemManager.life = true;
 			Color cl = sprite.color;
 			cl.a = 1;
@@ -157,8 +155,7 @@ public class ButtonController : MonoBehaviour
 			sprite.color = cl;
 		} else 
 		if (Singleton<GoldInapp>.Instance.CheckGold (goldPower)) {
-			// This literal must stay equal to goldPower.
-			Singleton<GoldInapp>.Instance.UpdateGold (-3000);
+			Singleton<GoldInapp>.Instance.UpdateGold (-goldPower);
 			ItemManager.powerUp = true;
 			Color cl = sprite.color;
 			cl.a = 1;
@@ -184,8 +181,7 @@ public class ButtonController : MonoBehaviour
 			sprite.color = cl;
 		}  else
 		if (Singleton<GoldInapp>.Instance.CheckGold (goldSuper)) {
-			// This literal must stay equal to goldSuper.
-			Singleton<GoldInapp>.Instance.UpdateGold (-2000);
+			Singleton<GoldInapp>.Instance.UpdateGold (-goldSuper);
 			ItemManager.superPower = true;
 			Color cl = sprite.color;
 			cl.a = 1;
