@@ -63,7 +63,7 @@ public class LevelManager : SingletonGame<LevelManager>
     void Create()
     {
 		wave = (GameObject)Resources.Load ("Level" + level +"-" + (i + 1));
-        checkWave = Instantiate(wave, Vector3.zero, wave.transform.rotation) as GameObject;
+        checkWave = Instantiate(wave, Vector3.zero, wave.transform.rotation);
         checkWave.SetActive(false);
 		startCheckNull = true;
     }

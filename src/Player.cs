@@ -114,7 +114,7 @@ public class Player : Singleton<Player>
 			if(bo.type == 4) {
 				SuperPower();
 			}
-            GameObject ex = (GameObject)Instantiate(exTakeBonus, transform.position, Quaternion.identity);
+            GameObject ex = Instantiate(exTakeBonus, transform.position, Quaternion.identity);
             ex.transform.parent = transform;
 			PoolUtils.Despawn(c.gameObject.transform);
 		}
