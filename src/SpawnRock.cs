@@ -44,11 +44,11 @@ public class SpawnRock : MonoBehaviour
             _stoneObject.speed = float.Parse( _jsonData[i]["speed"].ToString() );
             _stoneObject.delayTime = float.Parse( _jsonData[i]["delayTime"].ToString() );
 
-            StartCoroutine( SPawn( _stoneObject ) ); 
+            StartCoroutine( Spawn( _stoneObject ) ); 
         }
     }
 
-    IEnumerator SPawn(StoneObject stoneObject )
+    IEnumerator Spawn(StoneObject stoneObject )
     {
         // All entries start together in Start, so delayTime is measured from wave start, not from
         // the previous rock.
@@ -91,11 +91,11 @@ public class SpawnRock : MonoBehaviour
     public static JsonData loadData(string fileName)
     {
         // Returns null when DataRockWave has no resource with this name.
-        TextAsset _streamingFilePath = (TextAsset)Resources.Load("DataRockWave/"+fileName);
+        TextAsset _textAsset = (TextAsset)Resources.Load("DataRockWave/"+fileName);
         JsonData returnData = null;
-        if (_streamingFilePath != null)
+        if (_textAsset != null)
         {
-            string _json = _streamingFilePath.text;
+            string _json = _textAsset.text;
             returnData = JsonMapper.ToObject(_json);
         }
        
