@@ -1,7 +1,6 @@
 using UnityEngine;
 using LitJson;
 using System.IO;
-using System.Text;
 
 /// <summary>
 /// Editor helper: writes each child Stone's settings under Assets/DataRockWave, using this object's
@@ -18,12 +17,7 @@ public class CreateDataRock : MonoBehaviour
 
 	private void GoWrite ()
 	{
-		string text = "[";
-		GroupStone wr = new GroupStone ();
-		JsonData a = JsonMapper.ToObject ("[]");
-		StringBuilder sb = new StringBuilder ();
-
-		JsonWriter jw = new JsonWriter (sb);
+		JsonData entries = JsonMapper.ToObject ("[]");
 		for (int i = 0; i<transform.childCount; i++) {
 			StoneObject stone = new StoneObject ();
 			Stone stn = transform.GetChild (i).GetComponent<Stone> ();
@@ -40,18 +34,18 @@ public class CreateDataRock : MonoBehaviour
 			// e.g. y 14 at speed 2 gives 3 s.
 			stone.delayTime = (transform.GetChild (i).localPosition.y - 8.0f) / stone.speed;
 
-			JsonData array = new JsonData ();
-			array ["x"] = stone.x;
-			array ["percentDrop"] = stone.percentDrop;
-			array ["isDrop"] = stone.isDrop;
-			array ["point"] = stone.point;
-			array ["type"] = stone.type;
-			array ["hp"] = stone.hp;
-			array ["speed"] = stone.speed;
-			array ["delayTime"] = stone.delayTime;
-			a.Add (array);
+			JsonData entry = new JsonData ();
+			entry ["x"] = stone.x;
+			entry ["percentDrop"] = stone.percentDrop;
+			entry ["isDrop"] = stone.isDrop;
+			entry ["point"] = stone.point;
+			entry ["type"] = stone.type;
+			entry ["hp"] = stone.hp;
+			entry ["speed"] = stone.speed;
+			entry ["delayTime"] = stone.delayTime;
+			entries.Add (entry);
 		}
-		WriteJson (gameObject.name, a);
+		WriteJson (gameObject.name, entries);
 	}
 
 
